@@ -1,0 +1,67 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+public class AdsBannerControl : AdsControlClass
+{
+    public Banner_AdClass[] Ads_Arr;
+    private Banner_AdClass Target_Ads;
+    /// <summary>
+    /// Picks the first ready banner in array order and caches it for ShowRewardedAd.
+    /// </summary>
+    public bool GetRewardAds()
+    {
+        Target_Ads = null;
+        bool Is = false;
+        for (int i = 0; i < Ads_Arr.Length; i++)
+        {
+            if (Ads_Arr[i].GetAdsReady())
+            {
+                Target_Ads = Ads_Arr[i];
+                Is = true;
+                break;
+            }
+        }
+        return Is;
+    }
+
+    /// <summary>
+    /// With ad removal bought, the reward runs at once without an ad.
+    /// </summary>
+    public void ShowRewardedAd(UnityAction _Action)
+    {
+        if (PlayerPrefs.GetInt("Remove_Ads") == 0)
+        {
+            if (Target_Ads == null)
+            {
+                Debug.LogError("無廣告卻嘗試調用");
+            }
+            else
+            {
+                print("Target_Ads:" + Target_Ads.gameObject.name);
+                Target_Ads.ShowRewardedAd(_Action);
+            }
+        }
+        else
+        {
+            print("已經移除廣告，直接執行獎勵");
+            if (_Action != null)
+            {
+                UnityEvent m_Event = new UnityEvent();
+                m_Event.AddListener(_Action);
+                m_Event.Invoke();
+                m_Event.RemoveAllListeners();
+            }
+        }
+    }
+
+    /// <summary>
+    /// On purchase, every banner is hidden.
+    /// </summary>
+    public override void IAPRemoveAds()
+    {
+        for (int i=0;i<Ads_Arr.Length;i++)
+        {
+            Ads_Arr[i].HideBanner();
+        }
+    }
+}

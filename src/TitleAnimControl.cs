@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class TitleAnimControl : MonoBehaviour
+{
+    private Animator TilteAnim;
+    // Start is called before the first frame update
+    void Start()
+    {
+        TilteAnim = GetComponent<Animator>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    public void OutAnim()
+    {
+        // Plays the title exit animation triggered by the play button.
+        TilteAnim.SetTrigger("Out");
+    }
+}
