@@ -16,8 +16,8 @@ public static class Host
     public static void Main()
     {
         Register();
-        Engine.Begin(0);
         Console.WriteLine("Commands: wait SECONDS, click " + string.Join("|", ButtonNames) + ", look, quit");
+        Engine.Begin(0);
         string line;
         while ((line = Console.ReadLine()) != null)
         {

@@ -29,9 +29,13 @@ public class AdsClass : MonoBehaviour
         return IsReady;
     }
 
+    /// <summary>
+    /// Shows the ad through the ad network; once it has been watched, GetRewarded runs the action.
+    /// </summary>
     public virtual void ShowRewardedAd(UnityAction _Action)
     {
-
+        Unity_Event.AddListener(_Action);
+        AdNetwork.Show(AdsId, GetRewarded);
     }
 
     /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Events;
 
 public class Banner_AdClass : AdsClass
 {
@@ -7,12 +6,6 @@ public class Banner_AdClass : AdsClass
     {
         Init();
         AdNetwork.Load(AdsId, () => IsReady = true);
-    }
-
-    public override void ShowRewardedAd(UnityAction _Action)
-    {
-        Unity_Event.AddListener(_Action);
-        AdNetwork.Show(AdsId, GetRewarded);
     }
 
     public void HideBanner()

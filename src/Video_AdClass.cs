@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Events;
 
 public class Video_AdClass : AdsClass
 {
@@ -7,11 +6,5 @@ public class Video_AdClass : AdsClass
     {
         Init();
         AdNetwork.Load(AdsId, () => IsReady = true);
-    }
-
-    public override void ShowRewardedAd(UnityAction _Action)
-    {
-        Unity_Event.AddListener(_Action);
-        AdNetwork.Show(AdsId, GetRewarded);
     }
 }

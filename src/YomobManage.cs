@@ -20,11 +20,7 @@ public class YomobManage : AdsClass
 
     public override void ShowRewardedAd(UnityAction _Action)
     {
-        Unity_Event.AddListener(_Action);
-        AdNetwork.Show(AdsId, () =>
-        {
-            GetRewarded();
-            LoadAds();
-        });
+        base.ShowRewardedAd(_Action);
+        LoadAds();
     }
 }

@@ -128,7 +128,8 @@ public class JobTests
         Assert.All(cups.CupMove_Data, c => Assert.Equal(cups.PosArr[c.CurrnetIndex], c.CupObj.transform.position.x, 3));
         Assert.Equal(cups.CupMove_Data[1].CupObj.transform.position.x, cups.Ball.transform.position.x, 3);
 
-        Pick(cups, true);
+        Assert.Contains("plays good", Printed(() => Pick(cups, true)));
+        Assert.Equal("An_Open", GameObject.Find("Player").GetComponent<Animator>().trigger);
         Engine.Step();
         Assert.Equal(2, cups.Level);
         Assert.Equal("Level 2", cups.Level_txt.text);
@@ -137,7 +138,7 @@ public class JobTests
         PlayUntil(() => cups.IsInit);
         Assert.Equal(3, cups.Num);
 
-        Pick(cups, false);
+        Assert.Contains("plays bad", Printed(() => Pick(cups, false)));
         Assert.Equal("Bad!!", cups.Message_txt.text);
         Engine.Play(1f);
         Assert.False(Shown("Heart2"));

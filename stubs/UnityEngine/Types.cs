@@ -98,7 +98,7 @@ namespace UnityEngine
         static readonly System.Random random = new System.Random();
 
         public static int Range(int min, int max) { return random.Next(min, max); }
-        public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
+        public static float Range(float min, float max) { return min + random.Next(0, 1000001) / 1000000f * (max - min); }
         public static float RandomRange(float min, float max) { return Range(min, max); }
     }
 
