@@ -54,11 +54,16 @@ public class ButtonOut : MonoBehaviour
     }
 
     /// <summary>
-    /// Sets enabled because the component may have been switched off by a previous run.
+    /// Sets enabled and starts the tween over because the component may have been switched off
+    /// by a previous run.
     /// </summary>
     public void SetOut()
     {
         enabled = true;
         IsOut = true;
+        status = 0;
+        Timer = 0f;
+        StartSize = Vector3.one;
+        TargetSize = Vector3.one*1.05f;
     }
 }

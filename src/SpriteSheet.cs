@@ -31,7 +31,11 @@ public class SpriteSheet : MonoBehaviour
     void Update()
     {
         // Rebuilds the sprite every frame from the Value fields so the rectangle can be tuned
-        // live; the rect must fit inside the texture.
+        // live, and frees the one before; the rect must fit inside the texture.
+        if (testSprite != null)
+        {
+            Destroy(testSprite);
+        }
         testSprite = Sprite.Create(TargetImage, new Rect(Value1, Value2, Value3, Value4), new Vector2(0, 0));
         gameObject.GetComponent<SpriteRenderer>().sprite = testSprite;
     }

@@ -273,6 +273,9 @@ public class JobTests
         Sprite sprite = sheet.GetComponent<SpriteRenderer>().sprite;
         Assert.Same(sheet.TargetImage, sprite.texture);
         Assert.Equal(new Rect(0, 0, 64, 80), sprite.rect);
+        int sprites = Engine.Sprites.Count;
+        Engine.Play(0.1f);
+        Assert.Equal(sprites, Engine.Sprites.Count);
     }
 
     [Fact]

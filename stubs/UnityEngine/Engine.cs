@@ -17,6 +17,14 @@ namespace UnityEngine
             ((target as Component)?.gameObject ?? (GameObject)target).kept = true;
         }
 
+        /// <summary>
+        /// Frees a native object; the sprites of Sprite.Create are the only ones kept here.
+        /// </summary>
+        public static void Destroy(Object obj)
+        {
+            Engine.Sprites.Remove(obj as Sprite);
+        }
+
         public static T FindObjectOfType<T>() where T : Object
         {
             return Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
@@ -152,6 +160,7 @@ namespace UnityEngine
     public static class Engine
     {
         public static readonly List<GameObject> Objects = new List<GameObject>();
+        public static readonly List<Sprite> Sprites = new List<Sprite>();
         public static readonly Dictionary<int, Action> Scenes = new Dictionary<int, Action>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static int frame;

@@ -196,7 +196,9 @@ namespace UnityEngine
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture, rect = rect, name = texture.name };
+            Sprite sprite = new Sprite { texture = texture, rect = rect, name = texture.name };
+            Engine.Sprites.Add(sprite);
+            return sprite;
         }
     }
 
