@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class TitleAnimControl : MonoBehaviour
 {
-    private Animator TilteAnim;
+    private Animator TitleAnim;
     // Start is called before the first frame update
     void Start()
     {
-        TilteAnim = GetComponent<Animator>();
+        TitleAnim = GetComponent<Animator>();
     }
 
     // Update is called once per frame
@@ -18,6 +18,6 @@ public class TitleAnimControl : MonoBehaviour
     public void OutAnim()
     {
         // Plays the title exit animation triggered by the play button.
-        TilteAnim.SetTrigger("Out");
+        TitleAnim.SetTrigger("Out");
     }
 }
