@@ -61,9 +61,8 @@ public class CupControl : MonoBehaviour
         for(int i=0;i<CupMove_Data.Length;i++)
         {
             // Cups start in slots matching their array order.
-            int v = 0 + i;
-            CupMove_Data[i].CurrnetIndex = v;
-            CupMove_Data[i].TargetIndex = v;          
+            CupMove_Data[i].CurrnetIndex = i;
+            CupMove_Data[i].TargetIndex = i;          
         }
         Level = 1;
         Speed = 2f;
