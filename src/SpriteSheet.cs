@@ -19,10 +19,10 @@ public class SpriteSheet : MonoBehaviour
         // Expects a JSON array of frame records that LitJson maps onto SheetData by field name.
         Sheet_Json = SpriteSheet_Text.text;
         print(Sheet_Json);
-        test();
+        ReadSheetData();
     }
 
-    void test()
+    void ReadSheetData()
     {
         Sheet_Data = JsonMapper.ToObject<List<SheetData>>(Sheet_Json);
     }
