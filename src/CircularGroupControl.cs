@@ -36,9 +36,9 @@ public class CircularGroupControl : MonoBehaviour
         }
     }
 
-    void ChangeColor(GameObject Image)
+    void ChangeColor(GameObject Circle)
     {
         // Accessing .material makes a per-object copy, so each circle keeps its own colour.
-        Image.GetComponent<MeshRenderer>().material.color = ColorArr[Random.Range(0, ColorArr.Length)];
+        Circle.GetComponent<MeshRenderer>().material.color = ColorArr[Random.Range(0, ColorArr.Length)];
     }
 }
