@@ -11,17 +11,17 @@ public class AdsAppWallControl : AdsControlClass
     public bool GetRewardAds()
     {
         Target_Ads = null;
-        bool Is = false;
+        bool IsReady = false;
         for (int i = 0; i < Ads_Arr.Length; i++)
         {
             if (Ads_Arr[i].GetAdsReady())
             {
                 Target_Ads = Ads_Arr[i];
-                Is = true;
+                IsReady = true;
                 break;
             }
         }
-        return Is;
+        return IsReady;
     }
 
     public void ShowRewardedAd(UnityAction _Action)

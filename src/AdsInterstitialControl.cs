@@ -8,7 +8,7 @@ public class AdsInterstitialControl : AdsControlClass
     public bool GetRewardAds()
     {
         Target_Ads = null;
-        bool Is = false;
+        bool IsReady = false;
         // With ads removed this reports true with no ad cached; ShowRewardedAd then grants the
         // reward directly.
         if (PlayerPrefs.GetInt("Remove_Ads") == 0)
@@ -18,16 +18,16 @@ public class AdsInterstitialControl : AdsControlClass
                 if (Ads_Arr[i].GetAdsReady())
                 {
                     Target_Ads = Ads_Arr[i];
-                    Is = true;
+                    IsReady = true;
                     break;
                 }
             }
         }
         else
         {
-            Is = true;
+            IsReady = true;
         }
-        return Is;
+        return IsReady;
     }
 
     /// <summary>

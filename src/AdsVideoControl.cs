@@ -8,7 +8,7 @@ public class AdsVideoControl : AdsControlClass
     public bool GetRewardAds()
     {
         Target_Ads = null;
-        bool Is = false;
+        bool IsReady = false;
         // With ad removal saved this returns true with no ad cached; the reward is then granted
         // directly.
         if (PlayerPrefs.GetInt("Remove_Ads") == 0)
@@ -18,16 +18,16 @@ public class AdsVideoControl : AdsControlClass
                 if (Ads_Arr[i].GetAdsReady())
                 {
                     Target_Ads = Ads_Arr[i];
-                    Is = true;
+                    IsReady = true;
                     break;
                 }
             }
         }
         else
         {
-            Is = true;
+            IsReady = true;
         }
-        return Is;
+        return IsReady;
     }
 
     public void ShowRewardedAd(UnityAction _Action)
